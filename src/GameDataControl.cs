@@ -167,7 +167,7 @@ public class GameDataControl {
 	public bool IsCreatFanzao(int status){
 		if (status == 1) {
 			if (bianbainValue >= 1) {
-				Random.Range (1, 11);
+				return Random.Range (1, 11) == 1;
 			}
 		}
 		return false;
