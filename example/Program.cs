@@ -25,7 +25,7 @@ static class Program {
 			float seconds = 2;
 			try {
 				seconds = Command(words[0], words.Length > 1 ? words[1] : null);
-			} catch (Exception e) when (e is FormatException || e is IOException || e is IndexOutOfRangeException) {
+			} catch (Exception e) when (e is FormatException || e is IOException || e is ArgumentException || e is LitJson.JsonException) {
 				Console.WriteLine("can't: " + e.Message);
 			}
 			Player.Run(seconds);
@@ -81,7 +81,7 @@ static class Program {
 				new[] { data.EatGameObject, data.ShengbingGameObject, data.FanzaoGameObject, data.ChulanGameObjece }[i].GetComponent<CanvasGroup>().alpha > 0));
 			Console.WriteLine("dragon " + c.m_ChickenId + ": " + data.m_ProgressTv.text + " fill " + data.m_PorgressBar.fillAmount.ToString("0.00")
 				+ " scale " + c.transform.localScale.x.ToString("0.00") + " buttons [" + buttons + "] clip " + c.GetComponent<Animator>().m_State
-				+ (c.GuideHand.activeSelf ? " hand" : "") + " at " + c.transform.parent.localPosition + " depth " + c.transform.localPosition.z);
+				+ (c.GuideHand.activeSelf ? " hand" : "") + " at " + c.transform.parent.localPosition + " depth " + c.transform.localPosition.z.ToString("0"));
 		}
 		GameDataControl game = GameDataControl.CreateInstance();
 		AudioClip sound = GameObject.Find("Music_Background").GetComponent<AudioSource>().m_LastPlayed;

@@ -8,7 +8,6 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		public string name;
-		internal bool m_Destroyed;
 
 		/// <summary>Removes the object's GameObject at the end of the frame, as Unity does.</summary>
 		public static void Destroy(Object obj) {
@@ -16,9 +15,9 @@ namespace UnityEngine {
 		}
 
 		/// <summary>Clones a hierarchy under parent; references inside it point at the clones.</summary>
-		public static T Instantiate<T>(T original, Transform parent) where T : Object {
+		public static GameObject Instantiate(GameObject original, Transform parent) {
 			var map = new Dictionary<Object, Object>();
-			GameObject clone = ((GameObject)(Object)original).Clone(map, parent);
+			GameObject clone = original.Clone(map, parent);
 			clone.name += "(Clone)";
 			foreach (Object copy in map.Values) {
 				for (Type t = copy.GetType(); copy is MonoBehaviour && t != typeof(Object); t = t.BaseType) {
@@ -32,7 +31,7 @@ namespace UnityEngine {
 			if (clone.activeInHierarchy) {
 				clone.Notify(true);
 			}
-			return (T)(Object)clone;
+			return clone;
 		}
 
 		internal Object Copy() {
@@ -44,6 +43,7 @@ namespace UnityEngine {
 		internal readonly List<Component> m_Components = new List<Component>();
 		public Transform transform;
 		public bool activeSelf = true;
+		internal bool m_Destroyed;
 
 		public GameObject(string name) {
 			this.name = name;
