@@ -111,20 +111,16 @@ public static class HomeScene {
 	/// </summary>
 	public static bool Tap(ChickenControl dragon, string button) {
 		ChickenData data = dragon.GetComponent<ChickenData>();
-		GameObject obj = button == "feed" ? data.EatGameObject : button == "cure" ? data.ShengbingGameObject
-			: button == "calm" ? data.FanzaoGameObject : data.ChulanGameObjece;
+		(GameObject obj, System.Action onClick) = button switch {
+			"feed" => (data.EatGameObject, dragon.OnClickEatFood),
+			"cure" => (data.ShengbingGameObject, dragon.OnClickShengbing),
+			"calm" => (data.FanzaoGameObject, (System.Action)dragon.OnClickFanzao),
+			_ => (data.ChulanGameObjece, dragon.OnClickChulan),
+		};
 		if (!obj.GetComponent<CanvasGroup>().blocksRaycasts) {
 			return false;
 		}
-		if (button == "feed") {
-			dragon.OnClickEatFood();
-		} else if (button == "cure") {
-			dragon.OnClickShengbing();
-		} else if (button == "calm") {
-			dragon.OnClickFanzao();
-		} else {
-			dragon.OnClickChulan();
-		}
+		onClick();
 		return true;
 	}
 }
