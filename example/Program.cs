@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 static class Program {
 	static int Main(string[] args) {
@@ -77,10 +76,8 @@ static class Program {
 		Console.WriteLine("-- " + Player.time.ToString("0.0") + " s");
 		foreach (ChickenControl c in HomeScene.Each<ChickenControl>()) {
 			ChickenData data = c.GetComponent<ChickenData>();
-			string buttons = string.Join(",", new[] { "feed", "cure", "calm", "sell" }.Where((b, i) =>
-				new[] { data.EatGameObject, data.ShengbingGameObject, data.FanzaoGameObject, data.ChulanGameObjece }[i].GetComponent<CanvasGroup>().alpha > 0));
 			Console.WriteLine("dragon " + c.m_ChickenId + ": " + data.m_ProgressTv.text + " fill " + data.m_PorgressBar.fillAmount.ToString("0.00")
-				+ " scale " + c.transform.localScale.x.ToString("0.00") + " buttons [" + buttons + "] clip " + c.GetComponent<Animator>().m_State
+				+ " scale " + c.transform.localScale.x.ToString("0.00") + " buttons [" + HomeScene.Shown(c) + "] clip " + c.GetComponent<Animator>().m_State
 				+ (c.GuideHand.activeSelf ? " hand" : "") + " at " + c.transform.parent.localPosition + " depth " + c.transform.localPosition.z.ToString("0"));
 		}
 		GameDataControl game = GameDataControl.CreateInstance();

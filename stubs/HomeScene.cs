@@ -105,22 +105,36 @@ public static class HomeScene {
 		return found;
 	}
 
+	static readonly string[] s_Buttons = { "feed", "cure", "calm", "sell" };
+
+	static GameObject ButtonOf(ChickenControl dragon, string button) {
+		ChickenData data = dragon.GetComponent<ChickenData>();
+		GameObject[] all = { data.EatGameObject, data.ShengbingGameObject, data.FanzaoGameObject, data.ChulanGameObjece };
+		return all[System.Array.IndexOf(s_Buttons, button)];
+	}
+
+	/// <summary>The dragon's shown buttons, e.g. "feed" or "cure"; "" when all are hidden.</summary>
+	public static string Shown(ChickenControl dragon) {
+		return string.Join(",", System.Array.FindAll(s_Buttons, b => ButtonOf(dragon, b).GetComponent<CanvasGroup>().blocksRaycasts));
+	}
+
 	/// <summary>
 	/// A tap on a dragon's button (feed, cure, calm, sell), as its onClick in the prefab; false when
 	/// the button is hidden and so takes no tap.
 	/// </summary>
 	public static bool Tap(ChickenControl dragon, string button) {
-		ChickenData data = dragon.GetComponent<ChickenData>();
-		(GameObject obj, System.Action onClick) = button switch {
-			"feed" => (data.EatGameObject, dragon.OnClickEatFood),
-			"cure" => (data.ShengbingGameObject, dragon.OnClickShengbing),
-			"calm" => (data.FanzaoGameObject, (System.Action)dragon.OnClickFanzao),
-			_ => (data.ChulanGameObjece, dragon.OnClickChulan),
-		};
-		if (!obj.GetComponent<CanvasGroup>().blocksRaycasts) {
+		if (!ButtonOf(dragon, button).GetComponent<CanvasGroup>().blocksRaycasts) {
 			return false;
 		}
-		onClick();
+		if (button == "feed") {
+			dragon.OnClickEatFood();
+		} else if (button == "cure") {
+			dragon.OnClickShengbing();
+		} else if (button == "calm") {
+			dragon.OnClickFanzao();
+		} else {
+			dragon.OnClickChulan();
+		}
 		return true;
 	}
 }

@@ -23,9 +23,7 @@ public class NestTests {
 	}
 
 	static string Buttons(int id) {
-		ChickenData d = Data(id);
-		GameObject[] all = { d.EatGameObject, d.ShengbingGameObject, d.FanzaoGameObject, d.ChulanGameObjece };
-		return string.Concat(all.Select(b => b.GetComponent<CanvasGroup>().blocksRaycasts ? b.name[0] : '-'));
+		return HomeScene.Shown(HomeScene.Find(id));
 	}
 
 	static string Toast() {
@@ -37,7 +35,7 @@ public class NestTests {
 		Load(Dragon(1, "0.5", 1) + "," + Dragon(2, "2.4", 2) + "," + Dragon(3, "5", 4), 2);
 		Assert.Equal(("0.5吨", 0.1f, 1f), (Data(1).m_ProgressTv.text, Data(1).m_PorgressBar.fillAmount, Data(1).transform.localScale.x));
 		Assert.Equal(("2.4吨", 1.35f, new Vector3(0, 20)), (Data(2).m_ProgressTv.text, Data(2).transform.localScale.x, Data(2).StatusPos.transform.localPosition));
-		Assert.Equal(("E---", "-S--", "---C"), (Buttons(1), Buttons(2), Buttons(3)));
+		Assert.Equal(("feed", "cure", "sell"), (Buttons(1), Buttons(2), Buttons(3)));
 		Assert.StartsWith("Little", HomeScene.Find(1).GetComponent<Animator>().m_State);
 		Assert.Equal("BigChickenShengbing", HomeScene.Find(2).GetComponent<Animator>().m_State);
 		Assert.Equal(2, HomeScene.Each<GameBianBianControl>().Count);
@@ -55,7 +53,7 @@ public class NestTests {
 		Load(Dragon(1, "0.5", 1) + "," + Dragon(2, "2.4", 1));
 		AndroidHost.Refresh(Home(Dragon(1, "3.2", 2), 0, 1000, false));
 		Player.Run(0.1f);
-		Assert.Equal(("3.2吨", "-S--"), (Data(1).m_ProgressTv.text, Buttons(1)));
+		Assert.Equal(("3.2吨", "cure"), (Data(1).m_ProgressTv.text, Buttons(1)));
 		Assert.Null(HomeScene.Find(2));
 	}
 
@@ -63,11 +61,11 @@ public class NestTests {
 	public void FeedingAddsWeightCostsFeedAndGrowsTheDragon() {
 		Load(Dragon(1, "4.6", 1));
 		Assert.True(HomeScene.Tap(HomeScene.Find(1), "feed"));
-		Assert.Equal("----", Buttons(1));
+		Assert.Equal("", Buttons(1));
 		Player.Run(2);
 		ChickenBean bean = GameDataControl.CreateInstance().GetChickenData(1);
 		Assert.InRange(bean.currentWeight, 4.9, 5.2);
-		Assert.Equal((4, "---C", 800), (bean.status, Buttons(1), GameDataControl.CreateInstance().GetFoodNum));
+		Assert.Equal((4, "sell", 800), (bean.status, Buttons(1), GameDataControl.CreateInstance().GetFoodNum));
 		Assert.StartsWith("小龙吃饱了", Toast());
 		Assert.False(HomeScene.Tap(HomeScene.Find(1), "feed"));
 	}
@@ -114,7 +112,7 @@ public class NestTests {
 		HomeScene.Tap(HomeScene.Find(1), "cure");
 		HomeScene.Tap(HomeScene.Find(2), "calm");
 		Player.Run(2);
-		Assert.Equal(("E---", "E---"), (Buttons(1), Buttons(2)));
+		Assert.Equal(("feed", "feed"), (Buttons(1), Buttons(2)));
 		Assert.Equal(1, GameDataControl.CreateInstance().GetChickenData(1).status);
 		Assert.Equal(1, GameDataControl.CreateInstance().GetChickenData(2).status);
 		Assert.Contains("CleanBug", AndroidHost.Sent);
@@ -169,7 +167,7 @@ public class NestTests {
 		Assert.Contains(3, status);
 		Assert.Equal(4, status[3]);
 		int ill = System.Array.IndexOf(status, 2) + 1;
-		Assert.Equal(("-S--", "BigChickenShengbing"), (Buttons(ill), HomeScene.Find(ill).GetComponent<Animator>().m_State));
+		Assert.Equal(("cure", "BigChickenShengbing"), (Buttons(ill), HomeScene.Find(ill).GetComponent<Animator>().m_State));
 	}
 
 	[Fact]

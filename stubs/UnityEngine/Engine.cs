@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -19,8 +20,8 @@ namespace UnityEngine {
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = original.Clone(map, parent);
 			clone.name += "(Clone)";
-			foreach (Object copy in map.Values) {
-				for (Type t = copy.GetType(); copy is MonoBehaviour && t != typeof(Object); t = t.BaseType) {
+			foreach (MonoBehaviour copy in map.Values.OfType<MonoBehaviour>()) {
+				for (Type t = copy.GetType(); t != typeof(Object); t = t.BaseType) {
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 						if (f.GetValue(copy) is Object o && map.TryGetValue(o, out Object mapped)) {
 							f.SetValue(copy, mapped);
