@@ -197,12 +197,12 @@ public class ChickenAnim : BaseBehaviour {
 	private Vector3 GetNextPos(){
 		float xPos = 0;
 		float exPos = 0;
-		// Retries until the combined offset is more than 50 units from the last target, so each
-		// step is visibly long.
+		// Retries until the new target is more than 50 units from the last target, so each step is
+		// visibly long.
 		do{
 			xPos = UnityEngine.Random.Range(-300f,300f);
 			if(posX<=0&&xPos<=0){
-				exPos = posX + xPos;
+				exPos = posX - xPos;
 			}else{
 				exPos = posX - xPos;
 			}
@@ -215,7 +215,7 @@ public class ChickenAnim : BaseBehaviour {
 		do{
 			yPos = UnityEngine.Random.Range(-180f,230f);
 			if(posY<=0&&yPos<=0){
-				eyPos = posY + yPos;
+				eyPos = posY - yPos;
 			}else{
 				eyPos = posY - yPos;
 			}

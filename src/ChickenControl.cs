@@ -51,19 +51,17 @@ public class ChickenControl : BaseBehaviour
 		EventCenter.AddListener<int> (MyEventType.GameChickenReward, ReawrdChicken);
 		EventCenter.AddListener<string>(MyEventType.GameChickenEatFood,EatFoodChicken);
 		EventCenter.AddListener<int> (MyEventType.GameChickenEatSuperFood, EatSuperFoodChicken);
-		// Stops any running copy before restarting so re-enabling never runs the minute timers
-		// twice.
+		// Stops any running copy and starts a fresh one, so re-enabling never runs the minute timers
+		// twice and each waits a whole minute again.
 		if (shengbingIE != null) {
 			StopCoroutine (shengbingIE);
-		} else {
-			shengbingIE = CreatShengbing();
 		}
+		shengbingIE = CreatShengbing();
 		StartCoroutine(shengbingIE);
 		if (fanzaoIE != null) {
 			StopCoroutine (fanzaoIE);
-		} else {
-			fanzaoIE = CreatFanzao ();
 		}
+		fanzaoIE = CreatFanzao ();
 		StartCoroutine(fanzaoIE);
 	}
 	void OnDisable(){

@@ -46,6 +46,21 @@ public class NestTests {
 		Player.Run(0.1f);
 		Assert.Equal(Mathf.Abs(at.y + 1000), walker.localPosition.z);
 		Assert.Equal(Vector3.zero, HomeScene.Find(2).transform.parent.localPosition);
+		// A walk ends on the frame that moves less than the 6 units of a full frame; each ends more
+		// than 50 units from the last in x and in y.
+		Transform grown = HomeScene.Find(3).transform.parent;
+		var ends = new System.Collections.Generic.List<Vector3>();
+		for (int i = 0; i < 3000; i++) {
+			Vector3 was = grown.localPosition;
+			Player.Run(0.1f);
+			if (Vector3.Distance(was, grown.localPosition) < 5.999f) {
+				ends.Add(grown.localPosition);
+			}
+		}
+		Assert.True(ends.Count > 20);
+		for (int i = 1; i < ends.Count; i++) {
+			Assert.True(Mathf.Abs(ends[i].x - ends[i - 1].x) > 50 && Mathf.Abs(ends[i].y - ends[i - 1].y) > 50, ends[i - 1] + " -> " + ends[i]);
+		}
 	}
 
 	[Fact]
@@ -168,6 +183,15 @@ public class NestTests {
 		Assert.Equal(4, status[3]);
 		int ill = System.Array.IndexOf(status, 2) + 1;
 		Assert.Equal(("cure", "BigChickenShengbing"), (Buttons(ill), HomeScene.Find(ill).GetComponent<Animator>().m_State));
+		// Turned off and on mid-wait, a dragon waits a whole minute again before its next roll.
+		Load(Dragon(1, "1", 1), 5);
+		Player.Run(30);
+		GameObject first = HomeScene.Find(1).transform.parent.gameObject;
+		for (int i = 0; i < 40; i++) {
+			first.SetActive(false);
+			first.SetActive(true);
+		}
+		Assert.Equal(1, GameDataControl.CreateInstance().GetChickenData(1).status);
 	}
 
 	[Fact]
