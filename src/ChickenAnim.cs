@@ -201,11 +201,7 @@ public class ChickenAnim : BaseBehaviour {
 		// visibly long.
 		do{
 			xPos = UnityEngine.Random.Range(-300f,300f);
-			if(posX<=0&&xPos<=0){
-				exPos = posX - xPos;
-			}else{
-				exPos = posX - xPos;
-			}
+			exPos = posX - xPos;
 		}while(Mathf.Abs(exPos)<=50);
 		posX = xPos;
 
@@ -214,11 +210,7 @@ public class ChickenAnim : BaseBehaviour {
 		float eyPos = 0;
 		do{
 			yPos = UnityEngine.Random.Range(-180f,230f);
-			if(posY<=0&&yPos<=0){
-				eyPos = posY - yPos;
-			}else{
-				eyPos = posY - yPos;
-			}
+			eyPos = posY - yPos;
 		}while(Mathf.Abs(eyPos)<=50);
 		posY = yPos;
 		// Z carries the dragon id, so dragons sit at different depths and do not z-fight.

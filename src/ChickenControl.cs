@@ -26,8 +26,6 @@ public class ChickenControl : BaseBehaviour
 		mainActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		m_ChickenAnim = GetComponent<ChickenAnim>();
 		m_ChickenData = GetComponent<ChickenData>();
-		shengbingIE = CreatShengbing ();
-		fanzaoIE = CreatFanzao ();
 	}
 
 	void Start ()
