@@ -36,7 +36,7 @@ public class ChickenAnim : BaseBehaviour {
 	/// Order matters: position is reset before the first move, and the move sets isBack before the
 	/// clip is picked.
 	/// </summary>
-	public void SetchickenDefaultStatus(int chickenId,int status,double weight){
+	public void SetChickenDefaultStatus(int chickenId,int status,double weight){
 		m_ChickenID = chickenId;
 		m_Weight = weight;
 		SetChickenPos ();

@@ -46,7 +46,7 @@ public class ChickenControl : BaseBehaviour
 		// Listeners are added on enable and removed on disable so disabled dragons do not react to
 		// events.
 		EventCenter.AddListener (MyEventType.GameChickenListRefresh, RefreshChicken);
-		EventCenter.AddListener<int> (MyEventType.GameChickenReward, ReawrdChicken);
+		EventCenter.AddListener<int> (MyEventType.GameChickenReward, RewardChicken);
 		EventCenter.AddListener<string>(MyEventType.GameChickenEatFood,EatFoodChicken);
 		EventCenter.AddListener<int> (MyEventType.GameChickenEatSuperFood, EatSuperFoodChicken);
 		// Stops any running copy and starts a fresh one, so re-enabling never runs the minute timers
@@ -65,7 +65,7 @@ public class ChickenControl : BaseBehaviour
 	void OnDisable(){
 		Debug.Log ("销毁OnDisable");
 		EventCenter.RemoveListener (MyEventType.GameChickenListRefresh, RefreshChicken);
-		EventCenter.RemoveListener<int> (MyEventType.GameChickenReward, ReawrdChicken);
+		EventCenter.RemoveListener<int> (MyEventType.GameChickenReward, RewardChicken);
 		EventCenter.RemoveListener<string>(MyEventType.GameChickenEatFood,EatFoodChicken);
 		EventCenter.RemoveListener<int> (MyEventType.GameChickenEatSuperFood, EatSuperFoodChicken);
 	}
@@ -73,7 +73,7 @@ public class ChickenControl : BaseBehaviour
 	/// 出售小鸡
 	/// </summary>
 	/// <param name="id">Identifier.</param>
-	private void ReawrdChicken(int id){
+	private void RewardChicken(int id){
 		if (m_ChickenId == id) {
 			// A dragon is sold only when its weight has reached its limit.
 			if (m_ChickenBean.currentWeight >= m_ChickenBean.weightLimit) {
@@ -128,7 +128,7 @@ public class ChickenControl : BaseBehaviour
         m_ChickenId = chicken.id;
 		m_ChickenWeight = chicken.currentWeight;
 		m_ChickenStatus = chicken.status;
-		m_ChickenAnim.SetchickenDefaultStatus (m_ChickenId, m_ChickenStatus, m_ChickenWeight);
+		m_ChickenAnim.SetChickenDefaultStatus (m_ChickenId, m_ChickenStatus, m_ChickenWeight);
 		m_ChickenData.SetChickenStatus (m_ChickenStatus);
 		m_ChickenData.SetChickenWeight (m_ChickenWeight,chicken.weightLimit);
 	}

@@ -113,33 +113,33 @@ public class ChickenData : BaseBehaviour
 		switch (status) {
 		case 1:
 			ShowCanvas (EatGameObject);
-			DissmissCanvas (ShengbingGameObject);
-			DissmissCanvas (FanzaoGameObject);
-			DissmissCanvas (ChulanGameObjece);
+			DismissCanvas (ShengbingGameObject);
+			DismissCanvas (FanzaoGameObject);
+			DismissCanvas (ChulanGameObjece);
 			break;
 		case 2:
 			ShowCanvas (ShengbingGameObject);
-			DissmissCanvas (EatGameObject);
-			DissmissCanvas (FanzaoGameObject);
-			DissmissCanvas (ChulanGameObjece);
+			DismissCanvas (EatGameObject);
+			DismissCanvas (FanzaoGameObject);
+			DismissCanvas (ChulanGameObjece);
 			break;
 		case 3:
 			ShowCanvas (FanzaoGameObject);
-			DissmissCanvas (ShengbingGameObject);
-			DissmissCanvas (EatGameObject);
-			DissmissCanvas (ChulanGameObjece);
+			DismissCanvas (ShengbingGameObject);
+			DismissCanvas (EatGameObject);
+			DismissCanvas (ChulanGameObjece);
 			break;
 		case 4:
 			ShowCanvas (ChulanGameObjece);
-			DissmissCanvas (ShengbingGameObject);
-			DissmissCanvas (FanzaoGameObject);
-			DissmissCanvas (EatGameObject);
+			DismissCanvas (ShengbingGameObject);
+			DismissCanvas (FanzaoGameObject);
+			DismissCanvas (EatGameObject);
 			break;
 		default:
-			DissmissCanvas (EatGameObject);
-			DissmissCanvas (ShengbingGameObject);
-			DissmissCanvas (FanzaoGameObject);
-			DissmissCanvas (ChulanGameObjece);
+			DismissCanvas (EatGameObject);
+			DismissCanvas (ShengbingGameObject);
+			DismissCanvas (FanzaoGameObject);
+			DismissCanvas (ChulanGameObjece);
 			break;
 		}
 	}
@@ -153,7 +153,7 @@ public class ChickenData : BaseBehaviour
 		m_canvasGroup.interactable = true;
 		m_canvasGroup.blocksRaycasts = true;
 	}
-	private void DissmissCanvas(GameObject obj){
+	private void DismissCanvas(GameObject obj){
 		CanvasGroup m_canvasGroup = obj.GetComponent<CanvasGroup>();
 		m_canvasGroup.alpha = 0;
 		m_canvasGroup.interactable = false;

@@ -13,7 +13,7 @@ public class GameDataControl {
 	private float superFoodWeight;
 	private int chickenNumValue;
 	private int foodValue;
-	private int bianbainValue;
+	private int bianbianValue;
 	private Vector3 ShopPos;
 	private bool isguide;
 
@@ -87,8 +87,8 @@ public class GameDataControl {
 		get { return foodValue; }
 	}
 	public int GetBianBianNum {
-		set { bianbainValue = value; }
-		get { return bianbainValue; }
+		set { bianbianValue = value; }
+		get { return bianbianValue; }
 	}
     /// <summary>
     /// 返回首页的小龙数据初始化
@@ -99,7 +99,7 @@ public class GameDataControl {
 		chickenList = blcHomeData.animalList;
 		// The herd count always follows the array length, which is set again on every load.
 		chickenNumValue = chickenList.Length;
-		bianbainValue = blcHomeData.shitCount;
+		bianbianValue = blcHomeData.shitCount;
 		foodValue = blcHomeData.feedStat;
         isguide = blcHomeData.newUserGuide;
 	}
@@ -110,7 +110,7 @@ public class GameDataControl {
 		BlcHomeData blcHomeData = JsonUtility.FromJson<BlcHomeData> (json);
 		chickenList = blcHomeData.animalList;
 		chickenNumValue = chickenList.Length;
-		bianbainValue = blcHomeData.shitCount;
+		bianbianValue = blcHomeData.shitCount;
 		foodValue = blcHomeData.feedStat;
 		// Dragons reload their beans from the new list when this event fires and remove any that
 		// are missing.
@@ -121,10 +121,10 @@ public class GameDataControl {
 	/// </summary>
 	public void CleanBianBian(){
 		// Never drops below zero, so extra clean calls are harmless.
-		bianbainValue--;
-		if (bianbainValue < 0)
+		bianbianValue--;
+		if (bianbianValue < 0)
 		{
-			bianbainValue = 0;
+			bianbianValue = 0;
 		}
 	}
 	/// <summary>
@@ -137,7 +137,7 @@ public class GameDataControl {
 			// A 1 in 5 chance each call, and the dirt count goes up here when a pile is made.
 			int target = Random.Range (1, 6);
 			if (target == 1) {
-				bianbainValue++;
+				bianbianValue++;
 				iscreat = true;
 			}
 		}
@@ -149,7 +149,7 @@ public class GameDataControl {
 	public bool IsCreatShengbing(int status){
 		bool iscreat =false;
 		if (status == 1) {
-			if (bianbainValue >= 1) {
+			if (bianbianValue >= 1) {
 				// Only a normal dragon in a nest with dirt can fall ill, with a 1 in 10 chance per
 				// roll.
 				int target = Random.Range (1, 11);
@@ -166,7 +166,7 @@ public class GameDataControl {
 	/// </summary>
 	public bool IsCreatFanzao(int status){
 		if (status == 1) {
-			if (bianbainValue >= 1) {
+			if (bianbianValue >= 1) {
 				return Random.Range (1, 11) == 1;
 			}
 		}
