@@ -12,7 +12,7 @@ public class ChickenAnim : BaseBehaviour {
 	public GameObject EatFoodObj, EatSuperFoodObj, CureObj, CleanBugObj;
 	private double m_Weight;
 	private int m_ChickenID;
-	private Vector3 m_Vector3;
+	private Vector3 m_ParentPos;
 	private float posX;
 	private float posY;
     Tweener m_MoveTweener;
@@ -23,7 +23,7 @@ public class ChickenAnim : BaseBehaviour {
 		m_Animator = GetComponent<Animator> ();
 		// The dragon moves by tweening its parent transform, so position is always read from the
 		// parent.
-		m_Vector3 = transform.parent.localPosition;
+		m_ParentPos = transform.parent.localPosition;
 	}
 	void OnDisable ()
 	{
@@ -148,28 +148,26 @@ public class ChickenAnim : BaseBehaviour {
 		}
 	}
 	void Update(){
-		Vector3 mpos = transform.parent.transform.localPosition;
-		float m = transform.parent.transform.localPosition.y;
 		// Depth follows height, so a dragon lower on screen sorts in front; y = -200 gives z =
 		// 800.
-		transform.localPosition = new Vector3 (0, 0,Mathf.Abs(m+1000));
+		transform.localPosition = new Vector3 (0, 0,Mathf.Abs(transform.parent.localPosition.y+1000));
 	}
 	private void SetChickenPos(){
 		transform.parent.localPosition = Vector3.zero;
-		m_Vector3 = transform.parent.localPosition;
-		posX = m_Vector3.x;
-		posY = m_Vector3.y;
+		m_ParentPos = transform.parent.localPosition;
+		posX = m_ParentPos.x;
+		posY = m_ParentPos.y;
 	}
 	private void SetChickenMove(){
 		Vector3 nextPos = GetNextPos ();
-		m_Vector3 = transform.parent.localPosition;
-		if (nextPos.x>m_Vector3.x) {
+		m_ParentPos = transform.parent.localPosition;
+		if (nextPos.x>m_ParentPos.x) {
 			// Facing right is a 180 degree turn around Y, because the art faces left.
 			transform.rotation = Quaternion.Euler (0, 180, 0);
 		} else {
 			transform.rotation = Quaternion.Euler (0, 0, 0);
 		}
-		if (nextPos.y>m_Vector3.y) {
+		if (nextPos.y>m_ParentPos.y) {
 			Debug.Log ("小龙向上走");
 			// isBack picks the clip that shows the dragon from behind while it walks upward.
 			isBack = true;
@@ -180,10 +178,10 @@ public class ChickenAnim : BaseBehaviour {
 		}
 		SetChickenAnim (mStatus);
 		// Duration is distance over 60, so a 300 unit walk takes 5 seconds at a constant speed.
-		float m_Speed = Vector3.Distance (transform.parent.localPosition, nextPos) / 60;
+		float duration = Vector3.Distance (transform.parent.localPosition, nextPos) / 60;
         // Each finished walk calls MoveAnimEnd, which starts the next one, so the dragon wanders
         // until the tween is killed.
-        m_MoveTweener = transform.parent.DOLocalMove(nextPos, m_Speed).SetEase (Ease.Linear).OnComplete(MoveAnimEnd);
+        m_MoveTweener = transform.parent.DOLocalMove(nextPos, duration).SetEase (Ease.Linear).OnComplete(MoveAnimEnd);
 	}
 	/// <summary>
 	/// 小鸡移动动画停止
