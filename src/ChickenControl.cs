@@ -38,8 +38,8 @@ public class ChickenControl : BaseBehaviour
 			GuideHand.SetActive(false);
 		}
 	}
-	System.Collections.IEnumerator shengbingIE;
-	System.Collections.IEnumerator fanzaoIE;
+	IEnumerator shengbingIE;
+	IEnumerator fanzaoIE;
 	void OnEnable ()
 	{
 		Debug.Log ("激活OnEnable");
@@ -85,8 +85,8 @@ public class ChickenControl : BaseBehaviour
 	/// <summary>
 	/// 小鸡吃食物
 	/// </summary>
-	private void EatFoodChicken(string chickenId){
-		string[] args = getStringArr (chickenId);
+	private void EatFoodChicken(string payload){
+		string[] args = getStringArr (payload);
 		// The payload is "id:flag", where flag "0" means this meal does not take from the feed
 		// stock.
 		if (args.Length != 2) {
@@ -271,7 +271,7 @@ public class ChickenControl : BaseBehaviour
 	/// <summary>
 	/// 小鸡生病
 	/// </summary>
-	System.Collections.IEnumerator CreatShengbing()
+	IEnumerator CreatShengbing()
 	{
         while (true)
         {
@@ -290,7 +290,7 @@ public class ChickenControl : BaseBehaviour
 	/// <summary>
 	/// 小鸡烦躁
 	/// </summary>
-	System.Collections.IEnumerator CreatFanzao()
+	IEnumerator CreatFanzao()
 	{
         while (true)
         {

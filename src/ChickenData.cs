@@ -18,7 +18,7 @@ public class ChickenData : BaseBehaviour
         m_ChickenScale = transform.localScale;
         creatBianBianIE = CreatBianBian();
     }
-    System.Collections.IEnumerator creatBianBianIE;
+    IEnumerator creatBianBianIE;
     void OnEnable()
     {
         if (creatBianBianIE != null)
@@ -32,7 +32,7 @@ public class ChickenData : BaseBehaviour
     /// 生成便便
     /// </summary>
     /// <returns>The bian bian.</returns>
-	System.Collections.IEnumerator CreatBianBian()
+	IEnumerator CreatBianBian()
 	{
         while (true)
         {
@@ -148,15 +148,15 @@ public class ChickenData : BaseBehaviour
 	/// place.
 	/// </summary>
 	private void ShowCanvas(GameObject obj){
-		CanvasGroup m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		m_canvasGroup.alpha = 1;
-		m_canvasGroup.interactable = true;
-		m_canvasGroup.blocksRaycasts = true;
+		CanvasGroup canvasGroup = obj.GetComponent<CanvasGroup>();
+		canvasGroup.alpha = 1;
+		canvasGroup.interactable = true;
+		canvasGroup.blocksRaycasts = true;
 	}
 	private void DismissCanvas(GameObject obj){
-		CanvasGroup m_canvasGroup = obj.GetComponent<CanvasGroup>();
-		m_canvasGroup.alpha = 0;
-		m_canvasGroup.interactable = false;
-		m_canvasGroup.blocksRaycasts = false;
+		CanvasGroup canvasGroup = obj.GetComponent<CanvasGroup>();
+		canvasGroup.alpha = 0;
+		canvasGroup.interactable = false;
+		canvasGroup.blocksRaycasts = false;
 	}
 }
