@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The herd data and rolls of GameDataControl that the jobs rest on.</summary>
+/// <summary>The herd data and rolls of GameDataControl that the nest rests on.</summary>
 public class GameDataTests {
 	static GameDataControl Data(string animals, int shit = 0, int feed = 1000) {
 		UnityEngine.Random.InitState(1);

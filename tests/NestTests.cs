@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the nest, through the scene stand-in and the host stand-in.</summary>
+/// <summary>What a player does in the nest, through the scene stand-in and the host stand-in.</summary>
 public class NestTests {
 	static string Home(string animals, int shit, int feed, bool guide) {
 		return "{\"animalList\":[" + animals + "],\"shitCount\":" + shit + ",\"feedStat\":" + feed + ",\"newUserGuide\":" + (guide ? "true" : "false") + "}";
