@@ -16,7 +16,6 @@ public class ChickenData : BaseBehaviour
     void Awake()
     {
         m_ChickenScale = transform.localScale;
-        creatBianBianIE = CreatBianBian();
     }
     IEnumerator creatBianBianIE;
     void OnEnable()
@@ -25,7 +24,9 @@ public class ChickenData : BaseBehaviour
         {
             StopCoroutine(creatBianBianIE);
         }
-        // Stops any running copy before restarting so re-enabling does not double the dirt rate.
+        // Stops any running copy and starts a fresh one, so re-enabling never doubles the dirt rate
+        // and the timer waits a whole minute again.
+        creatBianBianIE = CreatBianBian();
         StartCoroutine(creatBianBianIE);
     }
     /// <summary>

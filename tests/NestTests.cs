@@ -159,6 +159,16 @@ public class NestTests {
 		Assert.Equal(5, GameDataControl.CreateInstance().GetBianBianNum);
 		Assert.Equal(5, HomeScene.Each<GameBianBianControl>().Count);
 		Assert.All(HomeScene.Each<GameBianBianControl>(), p => Assert.True(p.transform.localPosition.x < 200 && p.transform.localPosition.y > -100));
+		// Turned off and on near the middle of the nest, a dragon waits a whole minute again before
+		// it may leave dirt.
+		Load(Dragon(1, "1", 1));
+		Player.Run(1);
+		GameObject first = HomeScene.Find(1).transform.parent.gameObject;
+		for (int i = 0; i < 40; i++) {
+			first.SetActive(false);
+			first.SetActive(true);
+		}
+		Assert.Equal(0, GameDataControl.CreateInstance().GetBianBianNum);
 	}
 
 	[Fact]
